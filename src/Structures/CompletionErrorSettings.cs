@@ -1,0 +1,10 @@
+using System;
+using StructureLibrary.Validation;
+
+namespace MelbeTor.Structures
+{
+    [Serializable]
+    public class CompletionErrorSettings : CompletionSettings
+    {
+    }
+}

@@ -1,0 +1,13 @@
+using MelbeTor.Helper;
+
+namespace MelbeTor.Structures
+{
+    /// <summary>
+    /// Types of role a user can hold.
+    /// </summary>
+    public enum RoleTypes
+    {
+        Functional,
+        Department
+    }
+}
