@@ -153,7 +153,8 @@ public enum ClaimTypesGeneral
     ApiImport = 30,
     ApiQuery = 31,
     DownloadResult = 32,
-    ViewAllUsers = 33
+    ViewAllUsers = 33,
+    UploadWithoutLabel = 101
 }
 
 /// <summary>

@@ -1,5 +1,4 @@
 using System.ComponentModel;
-using MelbeTor.Helper;
 using System.CodeDom;
 
 namespace MelbeTor.Interfaces

@@ -1,4 +1,3 @@
-using MelbeTor.Helper;
 using System.CodeDom;
 
 namespace MelbeTor.Interfaces

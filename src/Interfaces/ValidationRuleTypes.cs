@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.Linq;
-using MelbeTor.Helper;
 using System.CodeDom;
 
 namespace MelbeTor.Interfaces

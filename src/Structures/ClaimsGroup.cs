@@ -49,7 +49,7 @@ public class ClaimsGroup
 
 		// A workflow entry with Id -1 stands for every workflow; the upload-without-label claim on
 		// it or on the matching workflow bypasses the label check.
-		if (AllowedWorkflows.Any(p => (p.Id == -1 || p.Id == workflowId.Value) && p.AllowedGeneral.Contains((int)ClaimTypesGeneral.UPLOADWITHOUTLABEL))) return true;
+		if (AllowedWorkflows.Any(p => (p.Id == -1 || p.Id == workflowId.Value) && p.AllowedGeneral.Contains((int)ClaimTypesGeneral.UploadWithoutLabel))) return true;
 		// Labels are semicolon-separated and compared case-insensitively; a null AccessLabels
 		// value denies any non-blank label.
 		var accessLabels = User.AccessLabels?.Split(";", StringSplitOptions.RemoveEmptyEntries).ToList();
@@ -137,7 +137,7 @@ public class ClaimsGroup
 	/// Checks every workflow without a workflow id, so a claim on any one workflow allows API
 	/// queries.
 	/// </summary>
-	public bool CanApiQuery() => AllowedWorkflows.Any(p => p.AllowedGeneral.Contains((int)Permissions.AccessAll) || p.AllowedGeneral.Contains((int)ClaimTypesGeneral.APIQUERY));
+	public bool CanApiQuery() => AllowedWorkflows.Any(p => p.AllowedGeneral.Contains((int)Permissions.AccessAll) || p.AllowedGeneral.Contains((int)ClaimTypesGeneral.ApiQuery));
 	#endregion
 
 	#region Helper Methods

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Xml;
-using AlmService;
 using MelbeTor.Interfaces;
 
 namespace MelbeTor.Structures
@@ -80,6 +79,20 @@ namespace MelbeTor.Structures
             return this;
         }
 
+
+        /// <summary>
+        /// Hands this completion to the run: its finalize logic, and its processed mail folder
+        /// unless that is still "&lt;Default&gt;", override the profile's for this run.
+        /// </summary>
+        public virtual void ExecuteCompletion(IDocumentProcess docProcess, IFieldPopulator pop, IProgress<ProgressMessage> progress, CancellationToken ct, int processId)
+        {
+            docProcess.OverrideFinalizationLogic = FinalizeLogic;
+            if (MailFolderProcessedPath != "<Default>")
+            {
+                docProcess.OverrideMailTargetFolderProcessedPath = pop.ConvertPath(MailFolderProcessedPath, docProcess);
+            }
+            progress?.Report(new ProgressMessage($"Completion '{Name}': {FinalizeShortDescription}", processId, ProgressTypes.Msg));
+        }
 
         public virtual List<ValidateResult> Validate(List<Guid> parentIds)
         {

@@ -1,5 +1,4 @@
 using System;
-using StructureLibrary.Validation;
 
 namespace MelbeTor.Structures
 {

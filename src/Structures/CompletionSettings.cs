@@ -1,9 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Xml;
-using StructureLibrary.Validation;
 using MelbeTor.Settings;
-using AlmService;
 using MelbeTor.Interfaces;
 
 namespace MelbeTor.Structures

@@ -1,4 +1,3 @@
-using MelbeTor.Helper;
 
 namespace MelbeTor.Structures
 {

@@ -1,4 +1,3 @@
-using MelbeTor.Models;
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -1,0 +1,9 @@
+using System;
+
+namespace MelbeTor
+{
+    [Serializable]
+    public class ConfigMigration
+    {
+    }
+}

@@ -1,0 +1,9 @@
+using System;
+
+namespace MelbeTor.Structures
+{
+    [Serializable]
+    public class Projects
+    {
+    }
+}
