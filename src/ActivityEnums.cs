@@ -499,7 +499,7 @@ public enum SupportedFileFormatsImages
     BMP,
     DXF = 8,
     PSD,
-    HEIC = 9,
+    HEIC = 10,
 }
 
 /// <summary>

@@ -33,11 +33,11 @@ namespace MelbeTor
         }
 
         /// <summary>
-        /// Parsed with the current culture, as the savers write doubles with it.
+        /// Parsed with the invariant culture, as the savers write doubles with it.
         /// </summary>
         public static double LoadDouble(XmlNode node, string name, bool optional)
         {
-            return Load(node, name, optional, text => double.Parse(text, CultureInfo.CurrentCulture), 0d);
+            return Load(node, name, optional, text => double.Parse(text, CultureInfo.InvariantCulture), 0d);
         }
 
         private static T Load<T>(XmlNode node, string name, bool optional, Func<string, T> parse, T defaultValue)

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using System.Threading;
 using System.Xml;
@@ -272,13 +273,12 @@ namespace MelbeTor.Structures
             xeMain.AppendChild(xeActualElement);
 
             xeActualElement = xml.CreateElement("DesignPositionX");
-            // Written with the current culture, so the saved text uses that culture's decimal
-            // separator, such as 12,5 rather than 12.5.
-            xeActualElement.InnerText = DesignPositionX.ToString();
+            // Written with the invariant culture, so the saved text reads 12.5 under every culture.
+            xeActualElement.InnerText = DesignPositionX.ToString(CultureInfo.InvariantCulture);
             xeMain.AppendChild(xeActualElement);
 
             xeActualElement = xml.CreateElement("DesignPositionY");
-            xeActualElement.InnerText = DesignPositionY.ToString();
+            xeActualElement.InnerText = DesignPositionY.ToString(CultureInfo.InvariantCulture);
             xeMain.AppendChild(xeActualElement);
 
             xeActualElement = xml.CreateElement("AssignedDocumentTypeIds");
@@ -435,7 +435,7 @@ namespace MelbeTor.Structures
         /// </summary>
         public void ReplaceScript(string oldName, string newName)
         {
-            ActivitySettings.ReplaceScript(oldName, newName);
+            ActivitySettings?.ReplaceScript(oldName, newName);
             ActivityConditionSettings.ReplaceScript(oldName, newName);
         }
         

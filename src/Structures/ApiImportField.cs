@@ -97,16 +97,14 @@ namespace MelbeTor.Structures
                 if (value == null)
                 {
                     validationRuleId = new Guid();
+                    StoredValidationRule = null;
                     return;
                 }
 
                 validationRuleId = value.Id;
                 // The instance is kept locally only when no lookup handler is attached; otherwise
-                // only its id is retained.
-                if (GetValidationRule == null)
-                {
-                    StoredValidationRule = value;
-                }
+                // only its id is retained and a rule stored earlier is dropped.
+                StoredValidationRule = GetValidationRule == null ? value : null;
 
             }
         }

@@ -22,7 +22,8 @@ namespace MelbeTor.Structures
                     return;
 
                 ExtractionField.Name = value;
-                ValidationField.Name = value;
+                if (ValidationField != null)
+                    ValidationField.Name = value;
             }
         }
 

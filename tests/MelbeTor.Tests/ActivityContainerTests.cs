@@ -25,7 +25,7 @@ public class ActivityContainerTests
     public void SaveAndLoadKeepEndPointsDocumentTypesAndConditionSettings()
     {
         var culture = CultureInfo.CurrentCulture;
-        // A culture with a decimal comma: positions are written and read with the current culture.
+        // Saved under a culture with a decimal comma and loaded under another one.
         CultureInfo.CurrentCulture = new CultureInfo("de-DE");
         try
         {
@@ -44,7 +44,9 @@ public class ActivityContainerTests
             var loaded = New(ActivityTypes.Other);
             loaded.EndPoints.Add(new WorkflowEndPoint());
 
-            loaded.LoadFromXml(container.SaveToXml(new XmlDocument()), false);
+            XmlElement saved = container.SaveToXml(new XmlDocument());
+            CultureInfo.CurrentCulture = new CultureInfo("en-US");
+            loaded.LoadFromXml(saved, false);
 
             Assert.Equal((container.Id, ActivityTypes.Extraction, "Extract", "Reads the fields", true, true, true, false),
                 (loaded.Id, loaded.ActivityType, loaded.Name, loaded.Description, loaded.StoreInStatistics, loaded.PreventNoDocs, loaded.IsEnableAssignedDocumentTypes, loaded.StoreBatchState));
@@ -81,6 +83,17 @@ public class ActivityContainerTests
         var step = New(ActivityTypes.Extraction);
         ((ConditionSettings)step.ActivityConditionSettings).Errors.Add(new ValidateResult("Condition script missing"));
         Assert.Equal("Condition script missing", Assert.Single(step.Validate(parents)).ErrString);
+    }
+
+    [Fact]
+    public void ScriptRenamesReachTheConditionEvenWithoutActivitySettings()
+    {
+        var step = New(ActivityTypes.Extraction);
+        ((ConditionSettings)step.ActivityConditionSettings).Expression = "CheckTotal()";
+
+        step.ReplaceScript("CheckTotal", "CheckSum");
+
+        Assert.Equal("CheckSum()", ((ConditionSettings)step.ActivityConditionSettings).Expression);
     }
 
     [Fact]

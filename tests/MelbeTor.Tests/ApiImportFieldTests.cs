@@ -44,11 +44,17 @@ public class ApiImportFieldTests
         {
             Assert.Same(lookedUp, byId.ValidationRule);
             Assert.Same(stored, withStored.ValidationRule);
+            withStored.ValidationRule = lookedUp;
+            Assert.Same(lookedUp, withStored.ValidationRule);
         }
         finally
         {
             ApiImportField.GetValidationRule -= lookup;
         }
+
+        var cleared = new ApiImportField { ValidationRule = stored };
+        cleared.ValidationRule = null;
+        Assert.Null(cleared.ValidationRule);
     }
 
     [Fact]

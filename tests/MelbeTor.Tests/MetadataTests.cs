@@ -25,6 +25,12 @@ public class MetadataTests
     }
 
     [Fact]
+    public void ImageFormatsKeepTheirOwnNames()
+    {
+        Assert.Equal(new[] { "PSD", "HEIC" }, new[] { SupportedFileFormatsImages.PSD, SupportedFileFormatsImages.HEIC }.Select(f => f.ToString()));
+    }
+
+    [Fact]
     public void RulesStringJoinsTheMatchedRules()
     {
         var info = new ImportInfo

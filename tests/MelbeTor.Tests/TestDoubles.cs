@@ -110,6 +110,8 @@ public class ConditionSettings : SettingsProfile
 
     public override List<ValidateResult> Validate() => Errors;
 
+    public override void ReplaceScript(string oldName, string newName) => Expression = Expression.Replace(oldName, newName);
+
     public override void LinkStoredProfiles(List<SettingsProfile> storedProfiles) => Linked = storedProfiles;
 }
 
