@@ -115,10 +115,10 @@ public class FileSanitizer
             if (!File.Exists(fileName))
                 throw new FileNotFoundException($"Presentation file not found: {fileName}");
 
-            // Any file name containing "_san" anywhere is treated as already sanitized and
-            // returned untouched, which also stops a sanitized output from being processed again
+            // A file name ending in "_san" before its extension is treated as already sanitized
+            // and returned untouched, which stops a sanitized output from being processed again
             // into "_san_san".
-            if (Path.GetFileName(fileName).Contains("_san"))
+            if (Path.GetFileNameWithoutExtension(fileName).EndsWith("_san"))
                 return fileName;
 
             bool changes = false;
@@ -216,8 +216,9 @@ public class FileSanitizer
                 {
                     try
                     {
-                        // Always saved as Pptx whatever the input extension, while outputPath
-                        // keeps the original extension.
+                        // Always saved as Pptx whatever the input extension, so outputPath takes
+                        // the .pptx extension.
+                        outputPath = Path.ChangeExtension(outputPath, ".pptx");
                         presentation.Save(outputPath, Aspose.Slides.Export.SaveFormat.Pptx);
                         _progress?.Report(new ProgressMessage($"Sanitized presentation saved to: {outputPath}",
                             _processId, ProgressTypes.Information));
@@ -260,7 +261,7 @@ public class FileSanitizer
             if (!File.Exists(fileName))
                 throw new FileNotFoundException($"Workbook file not found: {fileName}");
 
-            if (Path.GetFileName(fileName).Contains("_san"))
+            if (Path.GetFileNameWithoutExtension(fileName).EndsWith("_san"))
                 return fileName;
 
             bool changes = false;
@@ -349,11 +350,13 @@ public class FileSanitizer
                             {
                                 try
                                 {
-                                    // A formula containing both "[" and "]" is treated as an
-                                    // external reference, e.g. "=[book.xlsx]Sheet1!A1".
+                                    // A formula with a bracketed book name before a sheet name and "!"
+                                    // is treated as an external reference, e.g. "=[book.xlsx]Sheet1!A1"
+                                    // or "='C:\in\[book.xlsx]Sheet 1'!A1"; table references such as
+                                    // "Table1[Amount]" are internal and stay.
                                     if (cell != null && cell.IsFormula && 
                                         !string.IsNullOrEmpty(cell.Formula) &&
-                                        cell.Formula.Contains("[") && cell.Formula.Contains("]"))
+                                        System.Text.RegularExpressions.Regex.IsMatch(cell.Formula, @"\](?:[\w.]*|[^'\[\]]*')!"))
                                     {
                                         cellsToUpdate.Add((cell.Row, cell.Column, cell.Value));
                                     }
@@ -491,7 +494,7 @@ public class FileSanitizer
             if (!File.Exists(fileName))
                 throw new FileNotFoundException($"Document file not found: {fileName}");
 
-            if (Path.GetFileName(fileName).Contains("_san"))
+            if (Path.GetFileNameWithoutExtension(fileName).EndsWith("_san"))
                 return fileName;
 
             bool changes = false;

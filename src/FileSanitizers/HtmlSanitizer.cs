@@ -22,7 +22,8 @@ public sealed class HtmlSanitizer
         _ctx = ctx;
     }
 
-    // Inline event handler attributes removed from every element
+    // Inline event handler attributes removed from every element, together with any other
+    // attribute whose name starts with "on"
     private static readonly string[] _inlineEventAttributes =
     [
         "onabort", "onblur", "oncanplay", "oncanplaythrough", "onchange", "onclick",
@@ -132,6 +133,7 @@ public sealed class HtmlSanitizer
             return outputFilePath;
         }
 
+        using HTMLDocument parsedDocument = document;
         var swDom = Stopwatch.StartNew();
         SanitizeHtmlDom(document);
         swDom.Stop();
@@ -187,6 +189,7 @@ public sealed class HtmlSanitizer
             return PreProcessRawHtml(htmlContent);
         }
 
+        using HTMLDocument parsedDocument = document;
         var swDom = Stopwatch.StartNew();
 
         SanitizeHtmlDom(document);
@@ -217,7 +220,7 @@ public sealed class HtmlSanitizer
             if (html.Length > MaxPreProcessLength)
             {
                 _ctx.Report($"HTML size {html.Length} chars exceeds 2,000,000. Skipping deep pre-process.", MelbeTor.Structures.ProgressTypes.Information);
-                return html.Substring(0, Math.Min(html.Length, 2_500_000));
+                return html;
             }
 
             // =================================================================
@@ -307,7 +310,7 @@ public sealed class HtmlSanitizer
                 {
                     if (node is Aspose.Html.Dom.Element el)
                     {
-                        foreach (var eventAttr in _inlineEventAttributes)
+                        foreach (var eventAttr in _inlineEventAttributes.Union(el.Attributes.Select(a => a.Name).Where(n => n.StartsWith("on", StringComparison.OrdinalIgnoreCase))).ToArray())
                         {
                             if (el.HasAttribute(eventAttr))
                             {
