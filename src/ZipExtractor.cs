@@ -79,10 +79,8 @@ namespace MelbeTor
 
                                 for (int i = 0; i < folders.Length - 1; i++)
                                 {
-                                    // The lookup searches ExportDocuments but new folders are
-                                    // added to Children, so a folder is reused only if it also
-                                    // shows up in ExportDocuments.
-                                    WorkflowDocument searchDoc = currentParent.ExportDocuments.FirstOrDefault(p => p.OriginalFileName.Equals(folders[i]));
+                                    // Folders are looked up among the Children they are added to.
+                                    WorkflowDocument searchDoc = currentParent.Children.FirstOrDefault(p => p.OriginalFileName.Equals(folders[i]));
 
 
                                     if (searchDoc == null)
@@ -111,11 +109,11 @@ namespace MelbeTor
                             string entryFileNameFull = StringHelper.CleanFileName(entry.FullName);
 
                             string entryFileName = StringHelper.CleanFileName(entry.Name);
+                            // The check runs against the cleaned full name, so the path as
+                            // written to disk is the one compared with extractPath.
+                            string destPath = System.IO.Path.Combine(extractPath, entryFileNameFull);
                             using (var s = entry.Open())
                             {
-                                // The check runs against the cleaned full name, so the path as
-                                // written to disk is the one compared with extractPath.
-                                string destPath = System.IO.Path.Combine(extractPath, entryFileNameFull);
                                 if (!IsInsideFolder(destPath, extractPath))
                                 {
                                     throw new InvalidOperationException("ZIP-slip detected: " + entry.FullName);
@@ -123,15 +121,21 @@ namespace MelbeTor
                                 // The null-forgiving operator assumes destPath always has a parent
                                 // directory, which Combine with extractPath provides.
                                 System.IO.Directory.CreateDirectory(System.IO.Path.GetDirectoryName(destPath)!);
+                                // A taken name, such as an earlier entry's numbered output, is
+                                // extended with "_0" until it is free.
+                                while (File.Exists(destPath))
+                                {
+                                    destPath = Path.Combine(Path.GetDirectoryName(destPath), Path.GetFileNameWithoutExtension(destPath) + "_0" + Path.GetExtension(destPath));
+                                }
                                 using (var o = new FileStream(destPath, FileMode.Create))
                                 {
                                     s.CopyTo(o);
                                 }
                             }
 
-                            // The entry is passed as ZipArchiveEntry, so ProcessFile extracts it
-                            // again under the numbered name; the copy at destPath is left on disk.
-                            totalFiles += ProcessFile(extractPath, currentParent, settings, entryFileNameFull, entryFileName, extractNewFileName, entry);
+                            // The path of the copy is passed as the entry, so ProcessFile moves it
+                            // to the numbered name instead of extracting the entry again.
+                            totalFiles += ProcessFile(extractPath, currentParent, settings, destPath, entryFileName, extractNewFileName, destPath);
                         }
                     }
                 }
@@ -168,9 +172,8 @@ namespace MelbeTor
             int result = 0;
             bool completed = false;
 
-            // Files are collected later from a folder named after the archive minus its extension,
-            // e.g. "in\docs.7z" gives "in\docs"; only files that land there are picked up.
-            var folder = Path.Combine(Path.GetDirectoryName(zipFile), Path.GetFileNameWithoutExtension(zipFile));
+            // Files are collected later from the folder the archive is extracted to.
+            var folder = extractToPath;
 
             extract7ZipCompleted = false;
             extract7ZipProgress = 0;
@@ -304,6 +307,8 @@ namespace MelbeTor
             {
                 foreach (string file in fileNames)
                 {
+                    currentParent = parent;
+
                     if (settings.ZipFileHandling == ZipFileHandlings.GenerateStructure) // Generate a structure
                     {
                         if (!Path.GetFullPath(file)
@@ -311,14 +316,13 @@ namespace MelbeTor
                         {
                             throw new InvalidOperationException("Path traversal detected: " + file);
                         }
-                        // Paths from Directory.GetFiles use the platform separator, so splitting
-                        // on '/' gives a single segment on Windows and no folder nodes are built
-                        // there.
-                        string[] folders = file.Split(new[] { '/' });
+                        // The path below the extraction folder is split on the platform
+                        // separator, so only the archive's own folders become nodes.
+                        string[] folders = Path.GetRelativePath(exportPath, file).Split(Path.DirectorySeparatorChar);
 
                         for (int i = 0; i < folders.Count() - 1; i++)
                         {
-                            WorkflowDocument searchDoc = currentParent.ExportDocuments.FirstOrDefault(p => p.OriginalFileName.Equals(folders[i]));
+                            WorkflowDocument searchDoc = currentParent.Children.FirstOrDefault(p => p.OriginalFileName.Equals(folders[i]));
 
                             if (searchDoc == null)
                             {
@@ -328,9 +332,11 @@ namespace MelbeTor
 
                                 currentParent.Children.Add(doc);
 
-                                // The loop only moves down when it creates a node; an existing
-                                // match leaves currentParent where it was.
                                 currentParent = currentParent.Children.Last();
+                            }
+                            else
+                            {
+                                currentParent = searchDoc;
                             }
                         }
 
@@ -383,13 +389,17 @@ namespace MelbeTor
 
                             for (int i = 0; i < folders.Count() - 1; i++)
                             {
-                                WorkflowDocument searchParent = currentParent.ExportDocuments.FirstOrDefault(p => p.OriginalFileName.Equals(folders[i]));
+                                WorkflowDocument searchParent = currentParent.Children.FirstOrDefault(p => p.OriginalFileName.Equals(folders[i]));
 
                                 if (searchParent == null)
                                 {
                                     currentParent.Children.Add(new WorkflowDocument(folders[i], folders[i]) { OriginType = OriginTypes.Folder, Parent = currentParent });
 
                                     currentParent = currentParent.Children.Last();
+                                }
+                                else
+                                {
+                                    currentParent = searchParent;
                                 }
                             }
                         }
@@ -485,13 +495,15 @@ namespace MelbeTor
 
                             // Passwords are tried in order; the first that works ends the loop.
                             // Only errors mentioning "password" move on to the next one, anything
-                            // else is rethrown.
+                            // else is rethrown; when none works, the entry fails with an error.
+                            bool extracted = false;
                             foreach (string passWord in settings.ZipFilePassWords)
                             {
                                 try
                                 {
                                     progress.Report(new ProgressMessage("Extracting (pw): " + fileName, processId, ProgressTypes.Information));
                                     sevenZipEntry.Extract(newFileName, passWord);
+                                    extracted = true;
                                     break;
                                 }
                                 catch (Exception e)
@@ -503,8 +515,11 @@ namespace MelbeTor
                                 }
                             }
 
-                            // The node is added even when no password worked and nothing was
-                            // written to newFileName.
+                            if (!extracted)
+                            {
+                                throw new Exception("No password opens the zipped file: " + entryFileNameFull);
+                            }
+
                             parent.Children.Add(new WorkflowDocument(entryFileNameOnly, newFileName) { Parent = parent });
 
                             totalFiles++;
@@ -557,12 +572,14 @@ namespace MelbeTor
                 {
                     SevenZipArchiveEntryEncrypted sevenZipEntry = (SevenZipArchiveEntryEncrypted)entry;
 
+                    bool extracted = false;
                     foreach (string passWord in settings.ZipFilePassWords)
                     {
                         try
                         {
                             progress.Report(new ProgressMessage("Extracting (pw): " + fileName, processId, ProgressTypes.Information));
                             sevenZipEntry.Extract(newFileName, passWord);
+                            extracted = true;
                             break;
                         }
                         catch (Exception e)
@@ -572,6 +589,11 @@ namespace MelbeTor
                                 throw;
                             }
                         }
+                    }
+
+                    if (!extracted)
+                    {
+                        throw new Exception("No password opens the zipped file: " + entryFileNameFull);
                     }
 
                     parent.Children.Add(new WorkflowDocument(entryFileNameOnly, newFileName) { Parent = parent });
