@@ -130,19 +130,19 @@ namespace MelbeTor.Structures
                 try
                 {
                     var storedName = Path.GetFileNameWithoutExtension(StoredFullName);
-                    int pos2 = storedName.IndexOf("_");
-                    string username = "";
+                    int underscoreIndex = storedName.IndexOf("_");
+                    string originalName = "";
                     // An underscore at position 0 is not treated as a separator, so the whole
                     // stored name is kept.
-                    if (pos2 > 0)
-                        username = storedName.Substring(0, pos2);
+                    if (underscoreIndex > 0)
+                        originalName = storedName.Substring(0, underscoreIndex);
                     else
-                        username = storedName;
+                        originalName = storedName;
 
-                    username += Path.GetExtension(OriginalFileName);
+                    originalName += Path.GetExtension(OriginalFileName);
 
                     var dir = Path.GetDirectoryName(StoredFullName);
-                    string path = Path.Combine(dir, username);
+                    string path = Path.Combine(dir, originalName);
 
                     // In the service the path is only returned when the file exists; elsewhere it
                     // is returned unchecked.
@@ -205,9 +205,9 @@ namespace MelbeTor.Structures
                 }
                 if (this.ExtractionResults != null)
                 {
-                    foreach (IExtractionResult field in this.ExtractionResults.Results)
+                    foreach (IExtractionResult extractionResult in this.ExtractionResults.Results)
                     {
-                        if ((!field.IsValidationConfirmed || field.IsValidationModified || !field.IsValidationValid) && !field.IsValidationAlwaysValid  && !field.IsValidationForced)
+                        if ((!extractionResult.IsValidationConfirmed || extractionResult.IsValidationModified || !extractionResult.IsValidationValid) && !extractionResult.IsValidationAlwaysValid  && !extractionResult.IsValidationForced)
                             return false;
                     }
                 }
@@ -306,10 +306,10 @@ namespace MelbeTor.Structures
             ExecutedLocators = new List<ILocator>();
         }
 
-        public WorkflowDocument(string sName, string sAttName, MailAttachmentTypes inline)
+        public WorkflowDocument(string sName, string sAttName, MailAttachmentTypes mailAttachmentType)
             : this(sName, new Medium(sAttName))
         {
-            MailAttachmentType = inline;
+            MailAttachmentType = mailAttachmentType;
         }
 
 
@@ -324,10 +324,10 @@ namespace MelbeTor.Structures
             if (s == null) return null;
 
             string ret = "";
-            var regexSearch = System.IO.Path.GetInvalidFileNameChars();
+            var invalidChars = System.IO.Path.GetInvalidFileNameChars();
             foreach (char c in s)
             {
-                if (!regexSearch.Contains(c))
+                if (!invalidChars.Contains(c))
                     ret += c;
             }
 
