@@ -30,8 +30,7 @@ namespace MelbeTor.Settings
         /// </summary>
         public virtual List<ValidateResult> Validate()
         {
-            List<ValidateResult> ret = new List<ValidateResult>();
-            return ret;
+            return new List<ValidateResult>();
         }
         #endregion Save Funtions
 

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Xml;
 using MelbeTor.Interfaces;
 
@@ -39,9 +40,9 @@ namespace MelbeTor.Settings
 
             return this;
         }
-        public override System.Collections.Generic.List<ValidateResult> Validate()
+        public override List<ValidateResult> Validate()
         {
-            System.Collections.Generic.List<ValidateResult> result = new System.Collections.Generic.List<ValidateResult>();
+            List<ValidateResult> result = new List<ValidateResult>();
             // Whitespace-only names count as not set.
             if (string.IsNullOrWhiteSpace(ExtractionFieldName))
             {

@@ -26,7 +26,7 @@ namespace MelbeTor.Settings
         /// </summary>
         /// <param name="xml">Xml document to store values to</param>
         /// <returns>Xml node with the activity data stored</returns>
-        public override System.Xml.XmlElement SaveToXml(System.Xml.XmlDocument xml)
+        public override XmlElement SaveToXml(XmlDocument xml)
         {
             XmlElement xnMain = base.SaveToXml(xml);
             //pattern

@@ -30,8 +30,8 @@ namespace MelbeTor.Settings
             lock (thisLock)
             {
                 // Items with a duplicate id are resolved to the first match in list order.
-                List<ISettingsObject> itms = items.Where(a => a.Id == id).ToList();
-                if (itms.Count > 0) { return itms[0]; }
+                List<ISettingsObject> matches = items.Where(a => a.Id == id).ToList();
+                if (matches.Count > 0) { return matches[0]; }
                 // When no id matches, the first item is returned as a fallback, so an empty list
                 // throws here.
                 return items[0];
@@ -54,25 +54,25 @@ namespace MelbeTor.Settings
             List<T> items = itemsList as List<T>;
             if (items.Count(a => a.Id == item.Id) > 0)
             {
-                T satingsItm = items.First(a => a.Id == item.Id);
+                T settingsItem = items.First(a => a.Id == item.Id);
 
                 if (!bSaveAsNew)
                 {
-                    int i = items.IndexOf(satingsItm);
+                    int i = items.IndexOf(settingsItem);
                     // Replaces the entry in place, keeping its position in the list.
-                    items[i] = (T)(item);
+                    items[i] = (T)item;
                 }
                 else
                 {
                     // Saving as new gives the item a fresh id and appends it, leaving the existing
                     // entry unchanged.
                     item.Id = Guid.NewGuid();
-                    items.Add((T)(item));
+                    items.Add((T)item);
                 }
             }
             else
             {
-                items.Add((T)(item));
+                items.Add((T)item);
             }
 
             return item.Id;

@@ -102,8 +102,7 @@ namespace MelbeTor.Settings
             string strKey = PasswordEncryptor.GenerateAPassKey("PASS_KEY_PLACEHOLDER");
             // The password is always encrypted, even when empty; LoadFromXml decrypts only values
             // that are not empty.
-            string sStr = PasswordEncryptor.Encrypt(PassWord, strKey);
-            xnSub.InnerText = sStr.ToString();
+            xnSub.InnerText = PasswordEncryptor.Encrypt(PassWord, strKey);
             xn.AppendChild(xnSub);
 
             return xn;
