@@ -127,6 +127,6 @@ namespace MelbeTor
         None = 0,
         UnquotedOnly = 1 << 0,
         QuotedOnly = 1 << 1,
-        All = (1 << 0) | (1 << 1)
+        All = UnquotedOnly | QuotedOnly
     }
 }

@@ -428,7 +428,7 @@ namespace MelbeTor.Structures
         {
             // ActivitySettings may be null and then adds 0, while ActivityConditionSettings is
             // assumed to be non-null.
-            return 0 + ActivityConditionSettings.HasScriptCnt(scriptClass) + (ActivitySettings?.HasScriptCnt(scriptClass) ?? 0);
+            return ActivityConditionSettings.HasScriptCnt(scriptClass) + (ActivitySettings?.HasScriptCnt(scriptClass) ?? 0);
         }
         /// <summary>
         /// replace all scripts with a new name

@@ -111,7 +111,6 @@ namespace MelbeTor.Structures
             IgnoreChars = SettingsLoader.LoadString(xnMain, "IgnoreChars", optional);
             IsIgnoreSpaces = SettingsLoader.LoadBoolean(xnMain, "IsIgnoreSpaces", optional);
             IsIgnoreCase = SettingsLoader.LoadBoolean(xnMain, "IsIgnoreCase", optional);
-            ConnectionString = SettingsLoader.LoadString(xnMain, "ConnectionString", optional);
 
             if (!ConnectionString.Equals(""))
             {

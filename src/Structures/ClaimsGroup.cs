@@ -49,7 +49,7 @@ public class ClaimsGroup
 
 		// A workflow entry with Id -1 stands for every workflow; the upload-without-label claim on
 		// it or on the matching workflow bypasses the label check.
-		if (AllowedWorkflows.Any(p => (p.Id == -1 || p.Id == workflowId.Value) && p.AllowedGeneral.Contains((int)ClaimTypesGeneral.UploadWithoutLabel))) return true;
+		if (AllowedWorkflows.Any(p => (p.Id == (int)Permissions.AccessAll || p.Id == workflowId.Value) && p.AllowedGeneral.Contains((int)ClaimTypesGeneral.UploadWithoutLabel))) return true;
 		// Labels are semicolon-separated and compared case-insensitively; a null AccessLabels
 		// value denies any non-blank label.
 		var accessLabels = User.AccessLabels?.Split(";", StringSplitOptions.RemoveEmptyEntries).ToList();
@@ -102,13 +102,13 @@ public class ClaimsGroup
 	public bool HasWorkflow(int? workflowId)
 	{
 		if (!workflowId.HasValue) return false;
-		return AllowedWorkflows.Any(p => p.Id == -1 || p.Id == workflowId.Value);
+		return AllowedWorkflows.Any(p => p.Id == (int)Permissions.AccessAll || p.Id == workflowId.Value);
 	}
 
 	public bool HasModule(Modules module, int? workflowId)
 	{
 		if (!workflowId.HasValue) return false;
-		return AllowedWorkflows.Any(p => (p.Id == -1 || p.Id == workflowId.Value) && (p.AllowedModules.Contains((int)Permissions.AccessAll) || p.AllowedModules.Contains((int)module)));
+		return AllowedWorkflows.Any(p => (p.Id == (int)Permissions.AccessAll || p.Id == workflowId.Value) && (p.AllowedModules.Contains((int)Permissions.AccessAll) || p.AllowedModules.Contains((int)module)));
 	}
 
 	/// <summary>
@@ -129,9 +129,9 @@ public class ClaimsGroup
 		if (((int)claim) < 101)
 		{
 			//Claim types below 101 (old types) are also granted by the access-all claim
-			if (AllowedWorkflows.Any(p => (p.Id == -1 || p.Id == workflowId.Value) && p.AllowedGeneral.Contains((int)Permissions.AccessAll))) return true;
+			if (AllowedWorkflows.Any(p => (p.Id == (int)Permissions.AccessAll || p.Id == workflowId.Value) && p.AllowedGeneral.Contains((int)Permissions.AccessAll))) return true;
 		}
-		return AllowedWorkflows.Any(p => (p.Id == -1 || p.Id == workflowId.Value) && p.AllowedGeneral.Contains((int)claim));
+		return AllowedWorkflows.Any(p => (p.Id == (int)Permissions.AccessAll || p.Id == workflowId.Value) && p.AllowedGeneral.Contains((int)claim));
 	}
 	/// <summary>
 	/// Checks every workflow without a workflow id, so a claim on any one workflow allows API

@@ -7,10 +7,10 @@ namespace MelbeTor.Structures
     [Serializable]
     public class DocumentTypeField
     {
-        public DocumentTypeField(IExtractionField eField, IValidationField iField)
+        public DocumentTypeField(IExtractionField extractionField, IValidationField validationField)
         {
-            ExtractionField = eField;
-            ValidationField = iField;
+            ExtractionField = extractionField;
+            ValidationField = validationField;
         }
 
         public string Name

@@ -66,11 +66,11 @@ namespace MelbeTor.Structures
                 }
                 // Stored text shorter than 5 characters loses to line text longer than 5, e.g.
                 // "ab" against "Total due".
-                var test = string.Join(System.Environment.NewLine, Lines.Select(p => p.Text));
+                var linesText = string.Join(System.Environment.NewLine, Lines.Select(p => p.Text));
 
-                if (ocr.Length < 5 && test.Length > 5)
+                if (ocr.Length < 5 && linesText.Length > 5)
                 {
-                    return string.Join(System.Environment.NewLine, Lines.Select(p => p.Text));
+                    return linesText;
                 }
 
                 return ocr;

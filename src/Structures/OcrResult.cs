@@ -23,12 +23,12 @@ namespace MelbeTor.Structures
         {
             get
             {
-                List<OcrLine> l = new List<OcrLine>();
-                foreach (OcrPage c in Pages)
+                List<OcrLine> lines = new List<OcrLine>();
+                foreach (OcrPage page in Pages)
                 {
-                    l.AddRange(c.Lines);
+                    lines.AddRange(page.Lines);
                 }
-                return l;
+                return lines;
             }
         }
 
