@@ -153,8 +153,8 @@ namespace MelbeTor
                 // The cleaned copy goes beside the input with suffix "-0", for example
                 // "dir/report.pdf" becomes "dir/report-0.pdf". Extracted files start at "-1", so
                 // the names never collide.
-                string tmpFor0 = GetClearedOutputPath(fileName);
-                toReturn.Insert(0, new KeyValuePair<string, string>(orgFileName, tmpFor0));
+                string clearedOutputPath = GetClearedOutputPath(fileName);
+                toReturn.Insert(0, new KeyValuePair<string, string>(orgFileName, clearedOutputPath));
 
                 // Remove file attachment annotations
                 foreach (var (page, fileAnnot) in fileAnnotations)
@@ -165,7 +165,7 @@ namespace MelbeTor
                 // the saved copy.
                 embeddedFiles.Delete();
                 doc.OptimizeResources(new OptimizationOptions { RemoveUnusedObjects = true, RemoveUnusedStreams = true });
-                doc.Save(tmpFor0);
+                doc.Save(clearedOutputPath);
             }
 
             return toReturn;
@@ -285,8 +285,8 @@ namespace MelbeTor
 
             if (ShouldClear(fileHandling))
             {
-                string tmpFor0 = GetClearedOutputPath(fileName);
-                toReturn.Insert(0, new KeyValuePair<string, string>(orgFileName, tmpFor0));
+                string clearedOutputPath = GetClearedOutputPath(fileName);
+                toReturn.Insert(0, new KeyValuePair<string, string>(orgFileName, clearedOutputPath));
 
                 // Remove file attachment annotations
                 for (int i = 0; i < doc.GetPageCount(); i++)
@@ -307,7 +307,7 @@ namespace MelbeTor
                     docAttachmentsForRemoval.RemoveAllEmbeddedFiles();
                 // NoOriginal writes a full new file rather than an incremental update, so the
                 // removed data does not remain in an appended revision.
-                doc.SaveAs(tmpFor0, (int)foxit.pdf.PDFDoc.SaveFlags.e_SaveFlagNoOriginal);
+                doc.SaveAs(clearedOutputPath, (int)foxit.pdf.PDFDoc.SaveFlags.e_SaveFlagNoOriginal);
             }
 
             return toReturn;
@@ -325,7 +325,6 @@ namespace MelbeTor
                 return toReturn;
 
             int count = 1;
-            string tmpHolder = fileName;
             // The document is sanitized in place at fileName before it is loaded. The flag on
             // medium keeps it from being sanitized twice across calls.
             if (!medium.IsSanitized)
@@ -335,7 +334,7 @@ namespace MelbeTor
             }
             string directory = Path.GetDirectoryName(fileName) ?? string.Empty;
             string baseFileName = Path.GetFileNameWithoutExtension(fileName);
-            Aspose.Words.Document doc = new Aspose.Words.Document(tmpHolder);
+            Aspose.Words.Document doc = new Aspose.Words.Document(fileName);
 
             // Only shapes carrying an OleFormat count as embedded files. Ordinary pictures and
             // drawings are ignored.
@@ -350,19 +349,19 @@ namespace MelbeTor
 
             if (ShouldExtract(fileHandling))
             {
-                foreach (var obj in embeddedObjects)
+                foreach (var oleShape in embeddedObjects)
                 {
                     // SuggestedExtension is passed through Path.GetExtension, so the value that
                     // ends up in the output name is whatever that call returns for it.
-                    string ext = Path.GetExtension(obj.OleFormat.SuggestedExtension);
+                    string ext = Path.GetExtension(oleShape.OleFormat.SuggestedExtension);
                     string outputFileName = $"{baseFileName}-{count}{ext}";
                     string outputPath = Path.Combine(directory, outputFileName);
                     using (FileStream stream = new FileStream(outputPath, FileMode.Create))
-                        obj.OleFormat.Save(stream);
+                        oleShape.OleFormat.Save(stream);
                     // The reported name falls back from SuggestedFileName to IconCaption and then
                     // to "OleObject_{count}{ext}", so the key is never blank.
-                    string suggestedName = string.IsNullOrWhiteSpace(obj.OleFormat.SuggestedFileName)
-                        ? obj.OleFormat.IconCaption : obj.OleFormat.SuggestedFileName;
+                    string suggestedName = string.IsNullOrWhiteSpace(oleShape.OleFormat.SuggestedFileName)
+                        ? oleShape.OleFormat.IconCaption : oleShape.OleFormat.SuggestedFileName;
                     if (string.IsNullOrWhiteSpace(suggestedName))
                         suggestedName = $"OleObject_{count}{ext}";
 
@@ -379,15 +378,15 @@ namespace MelbeTor
 
             if (ShouldClear(fileHandling))
             {
-                string tmpFor0 = GetClearedOutputPath(fileName);
-                toReturn.Insert(0, new KeyValuePair<string, string>(orgFileName, tmpFor0));
+                string clearedOutputPath = GetClearedOutputPath(fileName);
+                toReturn.Insert(0, new KeyValuePair<string, string>(orgFileName, clearedOutputPath));
 
                 // Every OLE shape found earlier is removed, and the same list is used for both
                 // extraction and clearing.
-                foreach (var obj in embeddedObjects)
-                    obj.Remove();
+                foreach (var oleShape in embeddedObjects)
+                    oleShape.Remove();
 
-                doc.Save(tmpFor0);
+                doc.Save(clearedOutputPath);
             }
 
             return toReturn;
@@ -408,14 +407,13 @@ namespace MelbeTor
             string directory = Path.GetDirectoryName(fileName) ?? string.Empty;
             string baseFileName = Path.GetFileNameWithoutExtension(fileName);
 
-            string tmpHolder = fileName;
             // The workbook is sanitized in place before it is opened, once per medium.
             if (!medium.IsSanitized)
             {
                 _fileSanitizer.SanitizeWorkbook(fileName);
                 medium.IsSanitized = true;
             }
-            using Workbook workbook = new Workbook(tmpHolder);
+            using Workbook workbook = new Workbook(fileName);
 
             // The scan stops at the first sheet with an OLE object. Only presence matters here.
             bool hasEmbeddedObjectInWorkbook = false;
@@ -461,15 +459,15 @@ namespace MelbeTor
 
             if (ShouldClear(fileHandling))
             {
-                string tmpFor0 = GetClearedOutputPath(fileName);
+                string clearedOutputPath = GetClearedOutputPath(fileName);
 
-                toReturn.Insert(0, new KeyValuePair<string, string>(orgFileName, tmpFor0));
+                toReturn.Insert(0, new KeyValuePair<string, string>(orgFileName, clearedOutputPath));
 
                 // Every OLE object on every sheet is cleared.
                 foreach (Worksheet sheet in workbook.Worksheets)
                     sheet.OleObjects.Clear();
 
-                workbook.Save(tmpFor0);
+                workbook.Save(clearedOutputPath);
             }
 
             return toReturn;
@@ -489,13 +487,12 @@ namespace MelbeTor
             int count = 1;
             string directory = Path.GetDirectoryName(fileName) ?? string.Empty;
             string baseFileName = Path.GetFileNameWithoutExtension(fileName);
-            string tmpHolder = fileName;
             if (!medium.IsSanitized)
             {
                 _fileSanitizer.SanitizePresentation(fileName);
                 medium.IsSanitized = true;
             }
-            using Presentation presentation = new Presentation(tmpHolder);
+            using Presentation presentation = new Presentation(fileName);
 
             // Only frames that actually hold embedded file bytes count. Linked OLE frames without
             // data do not trigger Error or extraction.
@@ -535,8 +532,8 @@ namespace MelbeTor
 
             if (ShouldClear(fileHandling))
             {
-                string tmpFor0 = GetClearedOutputPath(fileName);
-                toReturn.Insert(0, new KeyValuePair<string, string>(orgFileName, tmpFor0));
+                string clearedOutputPath = GetClearedOutputPath(fileName);
+                toReturn.Insert(0, new KeyValuePair<string, string>(orgFileName, clearedOutputPath));
 
                 foreach (var slide in presentation.Slides)
                 {
@@ -550,7 +547,7 @@ namespace MelbeTor
 
                 // The copy is always saved as Pptx, whatever the input extension used in the "-0"
                 // name.
-                presentation.Save(tmpFor0, Aspose.Slides.Export.SaveFormat.Pptx);
+                presentation.Save(clearedOutputPath, Aspose.Slides.Export.SaveFormat.Pptx);
             }
 
             return toReturn;

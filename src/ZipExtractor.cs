@@ -172,9 +172,6 @@ namespace MelbeTor
             int result = 0;
             bool completed = false;
 
-            // Files are collected later from the folder the archive is extracted to.
-            var folder = extractToPath;
-
             extract7ZipCompleted = false;
             extract7ZipProgress = 0;
 
@@ -273,7 +270,8 @@ namespace MelbeTor
 
             if (completed)
             {
-                result = GetAll7ZipAndRarFiles(folder, settings, parent, extractToPath);
+                // Files are collected from the folder the archive is extracted to.
+                result = GetAll7ZipAndRarFiles(extractToPath, settings, parent, extractToPath);
             }
 
             return result;
@@ -303,7 +301,7 @@ namespace MelbeTor
 
             string[] fileNames = Directory.GetFiles(location);
 
-            if (fileNames.Count() > 0)
+            if (fileNames.Length > 0)
             {
                 foreach (string file in fileNames)
                 {
@@ -320,7 +318,7 @@ namespace MelbeTor
                         // separator, so only the archive's own folders become nodes.
                         string[] folders = Path.GetRelativePath(exportPath, file).Split(Path.DirectorySeparatorChar);
 
-                        for (int i = 0; i < folders.Count() - 1; i++)
+                        for (int i = 0; i < folders.Length - 1; i++)
                         {
                             WorkflowDocument searchDoc = currentParent.Children.FirstOrDefault(p => p.OriginalFileName.Equals(folders[i]));
 
@@ -387,7 +385,7 @@ namespace MelbeTor
                             // leading or doubled slash produces an empty folder name.
                             string[] folders = entry.Name.Split(new[] { '/' });
 
-                            for (int i = 0; i < folders.Count() - 1; i++)
+                            for (int i = 0; i < folders.Length - 1; i++)
                             {
                                 WorkflowDocument searchParent = currentParent.Children.FirstOrDefault(p => p.OriginalFileName.Equals(folders[i]));
 
