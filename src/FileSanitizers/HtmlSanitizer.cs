@@ -22,26 +22,6 @@ public sealed class HtmlSanitizer
         _ctx = ctx;
     }
 
-    // Inline event handler attributes removed from every element, together with any other
-    // attribute whose name starts with "on"
-    private static readonly string[] _inlineEventAttributes =
-    [
-        "onabort", "onblur", "oncanplay", "oncanplaythrough", "onchange", "onclick",
-        "oncontextmenu", "ondblclick", "ondrag", "ondragend", "ondragenter",
-        "ondragleave", "ondragover", "ondragstart", "ondrop", "ondurationchange",
-        "onemptied", "onended", "onerror", "onfocus", "oninput", "oninvalid",
-        "onkeydown", "onkeypress", "onkeyup", "onload", "onloadeddata", "onloadedmetadata",
-        "onloadstart", "onmousedown", "onmousemove", "onmouseout", "onmouseover",
-        "onmouseup", "onmousewheel", "onpause", "onplay", "onplaying", "onprogress",
-        "onratechange", "onreadystatechange", "onreset", "onresize", "onscroll",
-        "onseeked", "onseeking", "onselect", "onshow", "onstalled", "onsubmit",
-        "onsuspend", "ontimeupdate", "ontoggle", "onvolumechange", "onwaiting",
-        "onwheel", "onpointerdown", "onpointerup", "onpointermove", "onpointerover",
-        "onpointerout", "onpointerenter", "onpointerleave", "onpointercancel",
-        "ongotpointercapture", "onlostpointercapture", "onanimationstart", "onanimationend",
-        "onanimationiteration", "ontransitionend", "onformdata", "onbeforeinput"
-    ];
-
     /// <summary>
     /// Sanitizes HTML content, removing or neutralizing dangerous elements (scripts, iframes,
     /// objects, event handlers, and dangerous URL schemes).
@@ -310,13 +290,11 @@ public sealed class HtmlSanitizer
                 {
                     if (node is Aspose.Html.Dom.Element el)
                     {
-                        foreach (var eventAttr in _inlineEventAttributes.Union(el.Attributes.Select(a => a.Name).Where(n => n.StartsWith("on", StringComparison.OrdinalIgnoreCase))).ToArray())
+                        // Every inline event handler goes: any attribute whose name starts with "on".
+                        foreach (var eventAttr in el.Attributes.Select(a => a.Name).Where(n => n.StartsWith("on", StringComparison.OrdinalIgnoreCase)).ToArray())
                         {
-                            if (el.HasAttribute(eventAttr))
-                            {
-                                el.RemoveAttribute(eventAttr);
-                                eventAttrsRemoved++;
-                            }
+                            el.RemoveAttribute(eventAttr);
+                            eventAttrsRemoved++;
                         }
                         var srcValue = el.GetAttribute("src");
                         if (!string.IsNullOrEmpty(srcValue) && IsDangerousHref(srcValue))
