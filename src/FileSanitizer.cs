@@ -122,12 +122,12 @@ public class FileSanitizer
                 return fileName;
 
             bool changes = false;
-            // Output goes beside the input, e.g. "C:\in\deck.pptx" becomes "C:\in\deck_san.pptx";
-            // the temp folder is used only when the path has no directory part. An existing file
-            // of that name is overwritten on save.
+            // Output goes beside the input, e.g. "C:\in\deck.ppt" becomes "C:\in\deck_san.pptx",
+            // as it is always saved as Pptx; the temp folder is used only when the path has no
+            // directory part. An existing file of that name is overwritten on save.
             string outputPath = Path.Combine(
                 Path.GetDirectoryName(fileName) ?? Path.GetTempPath(),
-                $"{Path.GetFileNameWithoutExtension(fileName)}_san{Path.GetExtension(fileName)}");
+                $"{Path.GetFileNameWithoutExtension(fileName)}_san.pptx");
 
             _progress?.Report(new ProgressMessage($"Starting sanitization of presentation: {fileName}",
                 _processId, ProgressTypes.Information));
@@ -216,9 +216,6 @@ public class FileSanitizer
                 {
                     try
                     {
-                        // Always saved as Pptx whatever the input extension, so outputPath takes
-                        // the .pptx extension.
-                        outputPath = Path.ChangeExtension(outputPath, ".pptx");
                         presentation.Save(outputPath, Aspose.Slides.Export.SaveFormat.Pptx);
                         _progress?.Report(new ProgressMessage($"Sanitized presentation saved to: {outputPath}",
                             _processId, ProgressTypes.Information));
